@@ -3,6 +3,89 @@ using System.Xml.Serialization;
 namespace DeckBuilder.Model.XmlEntity
 {
     /// <summary>
+    /// XmlRoot fixes the root element name to CARD_V2. Elements missing from a card file leave
+    /// their property null.
+    /// </summary>
+    [XmlRoot("CARD_V2")]
+    public class XmlCard
+    {
+        private XmlFileName fileName;
+        private XmlLocalisedText[] title;
+        private XmlArtId artId;
+        private XmlArtist artist;
+        private XmlCastingCost castingCost;
+        private XmlLocalisedText[] flavourText;
+        private XmlColour[] colours;
+        private XmlSuperType superType;
+        private XmlType[] types;
+        private XmlSubtype[] subtypes;
+        private XmlExpansion expansion;
+        private XmlRarity rarity;
+        private XmlPower power;
+        private XmlToughness toughness;
+        private XmlToken token;
+        private XmlAbility[] abilities;
+        private XmlAbilityKind[] abilityKinds;
+
+        [XmlElement("FILENAME")]
+        public XmlFileName FileName { get { return fileName; } set { fileName = value; } }
+        [XmlArray("TITLE")]
+        [XmlArrayItem("LOCALISED_TEXT")]
+        public XmlLocalisedText[] Title { get { return title; } set { title = value; } }
+        [XmlElement("ARTID")]
+        public XmlArtId ArtId { get { return artId; } set { artId = value; } }
+        [XmlElement("ARTIST")]
+        public XmlArtist Artist { get { return artist; } set { artist = value; } }
+        [XmlElement("CASTING_COST")]
+        public XmlCastingCost CastingCost { get { return castingCost; } set { castingCost = value; } }
+        [XmlArray("FLAVOURTEXT")]
+        [XmlArrayItem("LOCALISED_TEXT")]
+        public XmlLocalisedText[] FlavourText { get { return flavourText; } set { flavourText = value; } }
+        [XmlElement("COLOUR")]
+        public XmlColour[] Colours { get { return colours; } set { colours = value; } }
+        [XmlElement("SUPERTYPE")]
+        public XmlSuperType SuperType { get { return superType; } set { superType = value; } }
+        [XmlElement("TYPE")]
+        public XmlType[] Types { get { return types; } set { types = value; } }
+        [XmlElement("SUB_TYPE")]
+        public XmlSubtype[] Subtypes { get { return subtypes; } set { subtypes = value; } }
+        [XmlElement("EXPANSION")]
+        public XmlExpansion Expansion { get { return expansion; } set { expansion = value; } }
+        [XmlElement("RARITY")]
+        public XmlRarity Rarity { get { return rarity; } set { rarity = value; } }
+        [XmlElement("POWER")]
+        public XmlPower Power { get { return power; } set { power = value; } }
+        [XmlElement("TOUGHNESS")]
+        public XmlToughness Toughness { get { return toughness; } set { toughness = value; } }
+        [XmlElement("TOKEN")]
+        public XmlToken Token { get { return token; } set { token = value; } }
+        /// <summary>
+        /// One array for the six ability elements keeps them in the order the file lists them;
+        /// AbilityKinds holds the element name of each entry.
+        /// </summary>
+        [XmlElement("STATIC_ABILITY", typeof(XmlAbility))]
+        [XmlElement("TRIGGERED_ABILITY", typeof(XmlAbility))]
+        [XmlElement("ACTIVATED_ABILITY", typeof(XmlAbility))]
+        [XmlElement("SPELL_ABILITY", typeof(XmlAbility))]
+        [XmlElement("MANA_ABILITY", typeof(XmlAbility))]
+        [XmlElement("UTILITY_ABILITY", typeof(XmlAbility))]
+        [XmlChoiceIdentifier("AbilityKinds")]
+        public XmlAbility[] Abilities { get { return abilities; } set { abilities = value; } }
+        [XmlIgnore]
+        public XmlAbilityKind[] AbilityKinds { get { return abilityKinds; } set { abilityKinds = value; } }
+    }
+
+    public enum XmlAbilityKind
+    {
+        STATIC_ABILITY,
+        TRIGGERED_ABILITY,
+        ACTIVATED_ABILITY,
+        SPELL_ABILITY,
+        MANA_ABILITY,
+        UTILITY_ABILITY
+    }
+
+    /// <summary>
     /// Each wrapper class maps one XML element whose data sits in attributes; XmlSerializer needs
     /// the public parameterless constructor and public get/set pairs, so removing a setter drops
     /// that attribute on read.
