@@ -68,14 +68,14 @@ namespace DeckBuilder
             FileUtil.UnpackWad(wadFile.FullName, Const.TempPath);
 
             //移动卡牌资源文件。
-            DirectoryInfo localCardDir = new DirectoryInfo(Const.CardsPath);
+            DirectoryInfo localCardDir = Directory.CreateDirectory(Const.CardsPath);
             var extractCardFiles = from d in tmpDir.GetDirectories("CARDS", SearchOption.AllDirectories)
                                    from f in d.GetFiles()
                                    select f;
             FileUtil.MoveFiles(extractCardFiles, Const.CardsPath);
 
             //移动卡牌插图文件。
-            DirectoryInfo localIllusDir = new DirectoryInfo(Const.IllustrationsPath);
+            DirectoryInfo localIllusDir = Directory.CreateDirectory(Const.IllustrationsPath);
             var extractIllusFiles = from d in tmpDir.GetDirectories("ILLUSTRATIONS", SearchOption.AllDirectories)
                                     from f in d.GetFiles()
                                     select f;
