@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Text;
 using DeckBuilder.Model.XmlEntity;
@@ -54,6 +55,14 @@ namespace DeckBuilder.Model
         /// With neither ability nor flavour text the art may fill the card.
         /// </summary>
         public bool IsIllustrationFull { get; private set; }
+
+        /// <summary>
+        /// The full path of the PNG that FileUtil.ConvertTdx writes for ArtId.
+        /// </summary>
+        public string Illustration
+        {
+            get { return string.Format(@"{0}\{1}.png", Path.GetFullPath(Const.IllustrationsPath), this.ArtId); }
+        }
 
         public static Card Parse(XmlCard xmlCard)
         {
