@@ -155,14 +155,16 @@ namespace DeckBuilder.Utils
         /// </summary>
         private static void CallExe(string fileName, string arguments, bool showWindow = false)
         {
-            var p = new Process();
-            p.StartInfo.FileName = fileName;
-            p.StartInfo.Arguments = arguments;
-            p.StartInfo.CreateNoWindow = !showWindow;
-            p.StartInfo.UseShellExecute = false;
-            
-            p.Start();
-            p.WaitForExit();
+            using (var p = new Process())
+            {
+                p.StartInfo.FileName = fileName;
+                p.StartInfo.Arguments = arguments;
+                p.StartInfo.CreateNoWindow = !showWindow;
+                p.StartInfo.UseShellExecute = false;
+
+                p.Start();
+                p.WaitForExit();
+            }
         }
     }
 }
