@@ -101,13 +101,13 @@ namespace DeckBuilder.Utils
         /// </summary>
         public static void MoveFiles(IEnumerable<FileInfo> files, string destDirName)
         {
-            string destFileNmae = string.Empty;
+            string destFileName = string.Empty;
 
             foreach (FileInfo fileInfo in files)
             {
-                destFileNmae = string.Format("{0}\\{1}", destDirName, fileInfo.Name);
-                if (!File.Exists(destFileNmae))
-                    fileInfo.MoveTo(destFileNmae);
+                destFileName = string.Format("{0}\\{1}", destDirName, fileInfo.Name);
+                if (!File.Exists(destFileName))
+                    fileInfo.MoveTo(destFileName);
             }
         }
 
