@@ -75,7 +75,7 @@ namespace DeckBuilder
             FileUtil.MoveFiles(extractCardFiles, Const.CardsPath);
 
             //移动卡牌插图文件。
-            DirectoryInfo localIllusDir = Directory.CreateDirectory(Const.IllustrationsPath);
+            Directory.CreateDirectory(Const.IllustrationsPath);
             var extractIllusFiles = from d in tmpDir.GetDirectories("ILLUSTRATIONS", SearchOption.AllDirectories)
                                     from f in d.GetFiles()
                                     select f;
@@ -92,10 +92,10 @@ namespace DeckBuilder
             // With 40 files each step is 2.5. With no files the loop never runs, so the infinite
             // step is never used.
             double progressStep = 100d / cardFiles.Length;
-            Action<string, double> setProgress = (i, v) =>
+            Action<string, double> setProgress = (info, value) =>
             {
-                txtInfo.Text = i;
-                pgbStatus.Value = v;
+                txtInfo.Text = info;
+                pgbStatus.Value = value;
             };
 
             foreach (FileInfo file in cardFiles)
