@@ -82,9 +82,9 @@ namespace DeckBuilder.UserControls
             foreach (var type in orderedTypes)
             {
                 // A card counts toward a key if the key is its supertype or one of its types.
-                var supertypeOfType = from d in this.library where d.SuperType.Equals(type) || d.Types.Contains(type) select d;
+                var cardsOfType = from d in this.library where d.SuperType.Equals(type) || d.Types.Contains(type) select d;
                 
-                this.AddToTypeDictionary(typeDict, type, supertypeOfType);
+                this.AddToTypeDictionary(typeDict, type, cardsOfType);
             }
 
             this.cbxType.DataContext = typeDict;

@@ -97,18 +97,18 @@ namespace DeckBuilder.Utils
             var costProperty = Expression.Property(parameter, typeof(Card).GetProperty("CastingCost"));
             var containsMethodInfo = typeof(string).GetMethod("Contains", new Type[] { typeof(string) });
 
-            Expression temp, mustExist, colorlessExpression;
+            Expression containsColor, mustExist, colorlessExpression;
             Expression exceptMustExistIntersect = Expression.Constant(true);
 
             #region Basic
             // True only when CastingCost contains none of the five colour letters. "3" passes;
             // "2R" fails.
-            Expression combinedCondition = Expression.Constant(true);
+            Expression isColorless = Expression.Constant(true);
 
             foreach (var color in allColors)
             {
-                temp = Expression.Call(costProperty, containsMethodInfo, Expression.Constant(color));
-                combinedCondition = Expression.AndAlso(combinedCondition, Expression.Not(temp));
+                containsColor = Expression.Call(costProperty, containsMethodInfo, Expression.Constant(color));
+                isColorless = Expression.AndAlso(isColorless, Expression.Not(containsColor));
             } 
             #endregion
 
@@ -123,8 +123,8 @@ namespace DeckBuilder.Utils
                 mustExistIntersect = Expression.Constant(matchColorsExactly);
                 foreach (var color in selectedColors)
                 {
-                    temp = Expression.Call(costProperty, containsMethodInfo, Expression.Constant(color));
-                    mustExistIntersect = matchColorsExactly ? Expression.AndAlso(mustExistIntersect, temp) : Expression.OrElse(mustExistIntersect, temp);
+                    containsColor = Expression.Call(costProperty, containsMethodInfo, Expression.Constant(color));
+                    mustExistIntersect = matchColorsExactly ? Expression.AndAlso(mustExistIntersect, containsColor) : Expression.OrElse(mustExistIntersect, containsColor);
                 }
             }
             #endregion
@@ -138,8 +138,8 @@ namespace DeckBuilder.Utils
                 var exceptColors = allColors.Except(selectedColors).ToArray();
                 foreach (var color in exceptColors)
                 {
-                    temp = Expression.Call(costProperty, containsMethodInfo, Expression.Constant(color));
-                    exceptMustExistIntersect = Expression.AndAlso(exceptMustExistIntersect, Expression.Not(temp));
+                    containsColor = Expression.Call(costProperty, containsMethodInfo, Expression.Constant(color));
+                    exceptMustExistIntersect = Expression.AndAlso(exceptMustExistIntersect, Expression.Not(containsColor));
                 }
             }
             #endregion
@@ -148,7 +148,7 @@ namespace DeckBuilder.Utils
             // Colourless cards are ORed back in after the colour test. With R selected and
             // exclusion on, "1R" passes and "RG" fails. "3" passes only when includeColorless is
             // set.
-            colorlessExpression = includeColorless ? Expression.OrElse(combinedCondition, mustExist) : mustExist;
+            colorlessExpression = includeColorless ? Expression.OrElse(isColorless, mustExist) : mustExist;
 
             Expression<Func<Card, bool>> lambda = Expression.Lambda<Func<Card, bool>>(colorlessExpression, new ParameterExpression[] { parameter });
 
